@@ -114,6 +114,7 @@ public class GameTests
         True(mine.teslaEffect.activeSelf && !mine.model.activeSelf);
         Contains("Mine: Play", Log);
         Equal(new[] { false, false, true, true }, new[] { "at the mine", "in the blast", "on another layer", "out of reach" }.Select(p => Alive("Pest " + p)));
+        // The third mark is the coil's first pest's.
         Equal(new[] { 0.5f, 0, 21 }, Scene.Where(o => o.name == "Splat mark(Clone)").Select(o => o.transform.position.x));
         Run(0.46f);
         True(Alive("Mine"));
