@@ -12,6 +12,14 @@ public class GameTests
 
     static bool Alive(string name) => GameObject.Find(name) != null;
 
+    static void AliveThenGone(string name, float alive, float gone)
+    {
+        Run(alive);
+        True(Alive(name));
+        Run(gone);
+        False(Alive(name));
+    }
+
     static T StartGame<T>(string name)
     {
         StartSettings start = Game();
@@ -75,10 +83,7 @@ public class GameTests
     {
         // Die is 8 units ahead.
         Menu();
-        Run(1);
-        True(Alive("Menu maggot"));
-        Run(1);
-        False(Alive("Menu maggot"));
+        AliveThenGone("Menu maggot", 1, 1);
     }
 
     [Fact]
@@ -116,10 +121,7 @@ public class GameTests
         Equal(new[] { false, false, true, true }, new[] { "at the mine", "in the blast", "on another layer", "out of reach" }.Select(p => Alive("Pest " + p)));
         // The third mark is the coil's first pest's.
         Equal(new[] { 0.5f, 0, 21 }, Scene.Where(o => o.name == "Splat mark(Clone)").Select(o => o.transform.position.x));
-        Run(0.46f);
-        True(Alive("Mine"));
-        Run(0.06f);
-        False(Alive("Mine"));
+        AliveThenGone("Mine", 0.46f, 0.06f);
     }
 
     [Fact]
@@ -136,9 +138,6 @@ public class GameTests
         Run(1);
         False(Alive("Pest next at the coil"));
         True(coil.smoke.activeSelf && !coil.particles.activeSelf);
-        Run(4.8f);
-        True(Alive("Tesla coil"));
-        Run(0.2f);
-        False(Alive("Tesla coil"));
+        AliveThenGone("Tesla coil", 4.8f, 0.2f);
     }
 }
