@@ -76,8 +76,8 @@ public static class Scenes
         (coil.bolt, coil.lightningEnd) = (Make("Bolt", active: false), Make("Bolt end", 20));
         (coil.smoke, coil.particles) = (Make("Smoke", active: false), Make("Particles"));
         GameObject mark = SplatMarkPrefab(0.05f);
-        foreach (var (name, x, z, layer) in new[] { ("at the mine", 0.5f, 0f, 8), ("in the blast", 0, 2.5f, 8), ("on another layer", -2, 0, 0),
-            ("out of reach", 10, 0, 8), ("at the coil", 21, 0, 8), ("next at the coil", 18, 0, 8) })
+        foreach (var (name, x, z, layer) in new[] { ("at the mine", 0.5f, 0f, 8), ("in the blast", 0, 2.5f, 8), ("on another layer", -1, 0, 0),
+            ("out of reach", 10, 0, 8), ("at the coil", 21, 0, 8), ("next at the coil", 18, 0, 8), ("third at the coil", 19, 0, 8) })
         {
             GameObject pest = Make("Pest " + name, x, z, 0.3f);
             (pest.tag, pest.layer) = ("Enemy", layer);

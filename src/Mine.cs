@@ -10,6 +10,8 @@ public class Mine : MonoBehaviour
     public GameObject teslaEffect;
     public GameObject model;
 
+    private bool exploded;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -18,6 +20,9 @@ public class Mine : MonoBehaviour
 
     public void Explode()
     {
+        if (exploded) return;
+        exploded = true;
+
         teslaEffect.SetActive(true);
         model.SetActive(false);
 

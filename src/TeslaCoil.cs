@@ -69,7 +69,7 @@ public class TeslaCoil : MonoBehaviour
 
     public void Zap(Collider enemy)
     {
-        if (zapRunning) return;
+        if (zapRunning || zaps == 0) return;
 
         zapSound.Play();
         lightningEnd.transform.position = enemy.transform.position;
@@ -78,8 +78,6 @@ public class TeslaCoil : MonoBehaviour
 
         zaps--;
 
-        // Equality fires only once; zaps made during the five-second wait push the count below
-        // zero.
         if (zaps == 0)
         {
             smoke.SetActive(true);

@@ -117,7 +117,7 @@ public class GameTests
     {
         Mine mine = StartGame<Mine>("Mine");
         True(mine.teslaEffect.activeSelf && !mine.model.activeSelf);
-        Contains("Mine: Play", Log);
+        Single(Log, "Mine: Play");
         Equal(new[] { false, false, true, true }, new[] { "at the mine", "in the blast", "on another layer", "out of reach" }.Select(p => Alive("Pest " + p)));
         // The third mark is the coil's first pest's.
         Equal(new[] { 0.5f, 0, 21 }, Scene.Where(o => o.name == "Splat mark(Clone)").Select(o => o.transform.position.x));
@@ -139,5 +139,6 @@ public class GameTests
         False(Alive("Pest next at the coil"));
         True(coil.smoke.activeSelf && !coil.particles.activeSelf);
         AliveThenGone("Tesla coil", 4.8f, 0.2f);
+        True(Alive("Pest third at the coil"));
     }
 }
