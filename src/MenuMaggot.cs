@@ -8,7 +8,7 @@ public class MenuMaggot : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        Transform v = GameObject.Find("Die").transform;
+        Transform die = GameObject.Find("Die").transform;
 
         agent = GetComponent<NavMeshAgent>();
         // Set once in Start: the agent walks 30 units along its facing at spawn and never
